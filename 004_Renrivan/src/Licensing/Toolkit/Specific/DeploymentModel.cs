@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Net;
+using System.Threading;
+using Microsoft.SharePoint.Administration;
+
+namespace Renrivan.Licensing.Toolkit.Specific {
+    public class DeploymentModel : Toolkit.DeploymentModel {
+        protected override void Deactivate( System.Guid id ) {
+            var provider = CreateProvider( id );
+            foreach ( var package in License.Packages ) {
+                using ( var client = new ActivationClient() ) {
+                    var data = provider.LoadData( package.Identifier );
+                    client.DeleteActivation( License.Key, data );
+                    provider.SaveActivation( package.Identifier, null, null );
+                }
+            }
+        }
+        protected override void Activate( System.Guid id ) {
+            var provider = CreateProvider( id );
+            foreach ( var package in License.Packages ) {
+                using ( var client = new ActivationClient() ) {
+                    var data = provider.LoadData( package.Identifier );
+                    var value = client.CreateActivationKey( License.Key, data );
+                    if ( value == null )
+                        throw new ApplicationException( "Activation denied." );
+                    provider.SaveActivation( package.Identifier, License.ValidUntil, ActivationKey.Parse( value ) );
+                }
+            }
+        }
+        protected override void Download( string name ) {
+            var uri = new Uri( ActivationClient.DownloadAddress, name );
+            var file = System.IO.Path.Combine( MainViewModel.LocalDirectory, name );
+            using ( var client = new WebClient() ) {
+                client.Headers.Add( "X-LicenseKey", License.Key );
+                client.DownloadFile( uri, file );
+            }
+        }
+        protected override string CreateNoteLink() {
+            return SPAdministrationWebApplication.Local.Sites[""].Url.TrimEnd( '/' ) + "/_admin/Solutions.aspx";
+        }
+        protected override void BeginRetract( string name ) {
+            var farm = SPFarm.Local;
+            var file = System.IO.Path.ChangeExtension( name, ".wsp" );
+            SPSolution solution = null;
+            foreach ( SPSolution s in farm.Solutions )
+                if ( file.Equals( s.Name, StringComparison.OrdinalIgnoreCase ) ) {
+                    solution = s;
+                    break;
+                }
+            if ( solution != null ) {
+                foreach ( SPSolutionLanguagePack pack in solution.LanguagePacks ) {
+                    if ( pack.LocaleId != 0 && pack.Deployed ) {
+                        if ( ( pack.DeploymentState & SPSolutionDeploymentState.WebApplicationDeployed ) != 0 )
+                            pack.Retract( DateTime.Now - System.TimeSpan.FromDays( 1d ), pack.DeployedWebApplications );
+                        else pack.Retract( DateTime.Now - System.TimeSpan.FromDays( 1d ) );
+                    }
+                }
+                foreach ( SPSolutionLanguagePack pack in solution.LanguagePacks ) {
+                    if ( pack.LocaleId == 0 )
+                        continue;
+                    while ( pack.Deployed || pack.JobExists )
+                        Thread.Sleep( System.TimeSpan.FromSeconds( 1d ) );
+                    solution.LanguagePacks.Remove( pack.LocaleId );
+                }
+                if ( solution.Deployed ) {
+                    if ( ( solution.DeploymentState & SPSolutionDeploymentState.WebApplicationDeployed ) != 0 )
+                        solution.Retract( DateTime.Now - System.TimeSpan.FromDays( 1d ), solution.DeployedWebApplications );
+                    else solution.Retract( DateTime.Now - System.TimeSpan.FromDays( 1d ) );
+                }
+                while ( solution.Deployed || solution.JobExists )
+                    Thread.Sleep( System.TimeSpan.FromSeconds( 1d ) );
+                farm.Solutions.Remove( solution.SolutionId );
+            }
+        }
+        protected override void EndRetract( string name ) {
+        }
+        protected override void BeginDeploy( string name ) {
+            var path = System.IO.Path.Combine( MainViewModel.LocalDirectory, name );
+            var dir = System.IO.Path.Combine( MainViewModel.LocalDirectory, System.IO.Path.GetFileNameWithoutExtension( name ) );
+
+            using ( var archive = new Ionic.Zip.ZipFile( path ) ) {
+                archive.ExtractAll( dir );
+            }
+
+            var farm = SPFarm.Local;
+            var file = System.IO.Path.ChangeExtension( name, ".wsp" );
+            var package = System.IO.Path.Combine( dir, "Package" );
+            var solution1 = System.IO.Path.Combine( package, file );
+            var solution2 = System.IO.Path.Combine( System.IO.Path.Combine( package, "en" ), file );
+            var solution3 = System.IO.Path.Combine( System.IO.Path.Combine( package, "de" ), file );
+            var solution = farm.Solutions.Add( solution1 );
+            if ( solution.ContainsWebApplicationResource ) {
+                var applications = new Collection<SPWebApplication>();
+                foreach ( SPWebApplication app in SPWebService.ContentService.WebApplications )
+                    applications.Add( app );
+                solution.Deploy( DateTime.Now - System.TimeSpan.FromDays( 1d ), true, applications, true );
+            }
+            else solution.Deploy( DateTime.Now - System.TimeSpan.FromDays( 1d ), true, true );
+            while ( !( solution.Deployed && !solution.JobExists ) )
+                Thread.Sleep( System.TimeSpan.FromSeconds( 1d ) );
+            var pack1 = solution.LanguagePacks.Add( solution2, 1033u );
+            var pack2 = solution.LanguagePacks.Add( solution3, 1031u );
+            if ( pack1.ContainsWebApplicationResource ) {
+                var applications = new Collection<SPWebApplication>();
+                foreach ( SPWebApplication app in SPWebService.ContentService.WebApplications )
+                    applications.Add( app );
+                pack1.Deploy( DateTime.Now - System.TimeSpan.FromDays( 1d ), true, applications, true );
+                pack2.Deploy( DateTime.Now - System.TimeSpan.FromDays( 1d ), true, applications, true );
+            }
+            else {
+                pack1.Deploy( DateTime.Now - System.TimeSpan.FromDays( 1d ), true, true );
+                pack2.Deploy( DateTime.Now - System.TimeSpan.FromDays( 1d ), true, true );
+            }
+            while ( !( pack1.Deployed && !pack1.JobExists && pack2.Deployed && !pack2.JobExists ) )
+                Thread.Sleep( System.TimeSpan.FromSeconds( 1d ) );
+        }
+        protected override void EndDeploy( string name ) {
+        }
+        protected override void Manual( string name ) {
+            byte[] data = null;
+            var uri = new Uri( ActivationClient.DownloadAddress, name );
+            using ( var client = new WebClient() ) {
+                client.Headers.Add( "X-LicenseKey", License.Key );
+                data = client.DownloadData( uri );
+            }
+            var web = SPAdministrationWebApplication.Local.Sites[""].OpenWeb();
+            Microsoft.SharePoint.SPFolder folder = null;
+            try {
+                folder = web.Folders["RenrivanManuals"];
+            }
+            catch {
+                web.Lists.Add( "RENRIVAN User Manuals", null, "RenrivanManuals", "00BFEA71-E717-4E80-AA17-D0C71B360101", 101, "100" );
+                folder = web.Folders["RenrivanManuals"];
+            }
+            folder.Files.Add( folder.Url + "/" + name, data, true );
+        }
+        private Renrivan.Licensing.SharePoint.IActivationProvider CreateProvider( System.Guid id ) {
+            Renrivan.Licensing.SharePoint.IActivationProvider provider;
+            switch ( License.Scope ) {
+                case Renrivan.Licensing.SharePoint.ActivationScope.All:
+                    provider = new Renrivan.SharePoint.Licensing.EntireFarmActivationProvider( SPFarm.Local );
+                    break;
+                case Renrivan.Licensing.SharePoint.ActivationScope.Server:
+                    provider = new Renrivan.SharePoint.Licensing.SingleServerActivationProvider( SPFarm.Local, SPFarm.Local.Servers[id] );
+                    break;
+                case Renrivan.Licensing.SharePoint.ActivationScope.WebApplication:
+                    provider = new Renrivan.SharePoint.Licensing.WebApplicationActivationProvider( SPFarm.Local.GetObject( id ) as SPWebApplication );
+                    break;
+                case Renrivan.Licensing.SharePoint.ActivationScope.SiteCollection:
+                    provider = new Renrivan.SharePoint.Licensing.SiteCollectionActivationProvider( new Microsoft.SharePoint.SPSite( id ) );
+                    break;
+                default:
+                    throw new System.InvalidOperationException();
+            }
+            return provider;
+        }
+    }
+}
+
+namespace Ionic.Zip
+{
+	[global::System.Serializable]
+	[global::System.Runtime.InteropServices.Guid("ebc25cf6-9120-4283-b972-0e5520d00006")]
+	public class ZipException : global::System.Exception
+	{
+		public ZipException()
+		{
+		}
+
+		public ZipException(global::System.String message)
+		: base(message)
+		{
+		}
+
+		public ZipException(global::System.String message, global::System.Exception innerException)
+		: base(message, innerException)
+		{
+		}
+
+		protected ZipException(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
+		: base(info, context)
+		{
+		}
+	}
+}
