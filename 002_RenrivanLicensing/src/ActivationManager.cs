@@ -40,7 +40,7 @@ namespace Renrivan.Licensing
             // Both sides hash the UTF-8 bytes of LoadActivationText, so the text must match byte
             // for byte for a key to verify.
             byte[] signatureData = Encoding.UTF8.GetBytes(value);
-            byte[] signature = _signatureProvider.SignData(signatureData, typeof(SHA256));
+            byte[] signature = _signatureProvider.SignData(signatureData, "SHA256");
             
             return new ActivationKey(signature);
         }
@@ -74,7 +74,7 @@ namespace Renrivan.Licensing
             byte[] signatureData = Encoding.UTF8.GetBytes(value);
             
             // A signature that does not match returns false rather than throwing.
-            return _signatureProvider.VerifyData(signatureData, typeof(SHA256), signature);
+            return _signatureProvider.VerifyData(signatureData, "SHA256", signature);
         }
 
         public void Dispose()

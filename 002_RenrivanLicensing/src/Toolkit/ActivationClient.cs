@@ -11,8 +11,13 @@ namespace Renrivan.Licensing.Toolkit
     /// </summary>
     public class ActivationClient : ClientBase<IActivationClient>, IActivationClient
     {
-        public static readonly Uri EndpointAddress = new Uri("https://licensing.vendor.example/ActivationClient.svc");
-        public static readonly Uri DownloadAddress = new Uri("https://licensing.vendor.example/Download/");
+        /// <summary>
+        /// The service's base address; the environment variable RENRIVAN_LICENSING_SERVICE points
+        /// it at another service, such as a local stand-in.
+        /// </summary>
+        static readonly Uri ServiceAddress = new Uri(Environment.GetEnvironmentVariable("RENRIVAN_LICENSING_SERVICE") ?? "https://licensing.vendor.example/");
+        public static readonly Uri EndpointAddress = new Uri(ServiceAddress, "ActivationClient.svc");
+        public static readonly Uri DownloadAddress = new Uri(ServiceAddress, "Download/");
         
         /// <summary>
         /// Basic HTTP over TLS with no client credentials. A new binding is built on every read.
