@@ -18,7 +18,7 @@ using Renrivan.SharePoint.Licensing;
 
 namespace Renrivan.Licensing.Toolkit.Specific
 {
-    public class DeploymentModel : Renrivan.Licensing.Toolkit.DeploymentModel
+    public partial class DeploymentModel : Renrivan.Licensing.Toolkit.DeploymentModel
     {
         protected override void Deactivate(Guid id)
         {
@@ -75,101 +75,6 @@ namespace Renrivan.Licensing.Toolkit.Specific
             return web.Sites[""].Url.TrimEnd('/') + "/_admin/Solutions.aspx";
         }
 
-        protected override void BeginRetract(string name)
-        {
-            SPFarm farm = SPFarm.Local;
-            SPSolution solution = null;
-
-            foreach (SPSolution item in farm.Solutions)
-            {
-                if (name.Equals(item.Name, StringComparison.OrdinalIgnoreCase))
-                {
-                    solution = item;
-                    break;
-                }
-            }
-
-            if (solution != null && solution.Deployed)
-            {
-                if ((solution.DeploymentState & SPSolutionDeploymentState.WebApplicationDeployed) != 0)
-                {
-                    solution.Retract(DateTime.Now - TimeSpan.FromDays(1d), solution.DeployedWebApplications);
-                }
-                else
-                {
-                    solution.Retract(DateTime.Now - TimeSpan.FromDays(1d));
-                }
-            }
-        }
-
-        protected override void EndRetract(string name)
-        {
-            SPFarm farm = SPFarm.Local;
-            SPSolution solution = null;
-
-            foreach (SPSolution item in farm.Solutions)
-            {
-                if (name.Equals(item.Name, StringComparison.OrdinalIgnoreCase))
-                {
-                    solution = item;
-                    break;
-                }
-            }
-
-            if (solution != null)
-            {
-                while (solution.Deployed || solution.JobExists)
-                {
-                    Thread.Sleep(TimeSpan.FromSeconds(1d));
-                }
-
-                farm.Solutions.Remove(solution.SolutionId);
-            }
-        }
-
-        protected override void BeginDeploy(string name)
-        {
-            SPFarm farm = SPFarm.Local;
-            string temp = Path.Combine(MainViewModel.LocalDirectory, name);
-            SPSolution solution = farm.Solutions.Add(temp);
-
-            if (solution.ContainsWebApplicationResource)
-            {
-                Collection<SPWebApplication> webs = new Collection<SPWebApplication>();
-
-                foreach (SPWebApplication web in SPWebService.ContentService.WebApplications)
-                {
-                    webs.Add(web);
-                }
-
-                solution.Deploy(DateTime.Now - TimeSpan.FromDays(1d), true, webs, true);
-            }
-            else
-            {
-                solution.Deploy(DateTime.Now - TimeSpan.FromDays(1d), true, true);
-            }
-        }
-
-        protected override void EndDeploy(string name)
-        {
-            SPFarm farm = SPFarm.Local;
-            SPSolution solution = null;
-
-            foreach (SPSolution item in farm.Solutions)
-            {
-                if (name.Equals(item.Name, StringComparison.OrdinalIgnoreCase))
-                {
-                    solution = item;
-                    break;
-                }
-            }
-
-            while (!solution.Deployed || solution.JobExists)
-            {
-                Thread.Sleep(TimeSpan.FromSeconds(1d));
-            }
-        }
-
         protected override void Manual(string name)
         {
             Byte[] buffer = null;
@@ -201,10 +106,10 @@ namespace Renrivan.Licensing.Toolkit.Specific
         {
             switch (License.Scope)
             {
-                case ActivationScope.Farm:
+                case ActivationScope.EntireFarm:
                     return new EntireFarmActivationProvider(SPFarm.Local);
 
-                case ActivationScope.Server:
+                case ActivationScope.SingleServer:
                     return new SingleServerActivationProvider(SPFarm.Local, SPFarm.Local.Servers[id]);
 
                 case ActivationScope.WebApplication:

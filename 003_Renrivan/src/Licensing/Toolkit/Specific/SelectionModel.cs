@@ -19,11 +19,11 @@ namespace Renrivan.Licensing.Toolkit.Specific
         {
             switch (License.Scope)
             {
-                case ActivationScope.Farm:
+                case ActivationScope.EntireFarm:
                     LoadFarm();
                     break;
 
-                case ActivationScope.Server:
+                case ActivationScope.SingleServer:
                     LoadServer();
                     break;
 

@@ -6,40 +6,7 @@ using System.Threading;
 using Microsoft.SharePoint.Administration;
 
 namespace Renrivan.Licensing.Toolkit.Specific {
-    public class DeploymentModel : Toolkit.DeploymentModel {
-        protected override void Deactivate( System.Guid id ) {
-            var provider = CreateProvider( id );
-            foreach ( var package in License.Packages ) {
-                using ( var client = new ActivationClient() ) {
-                    var data = provider.LoadData( package.Identifier );
-                    client.DeleteActivation( License.Key, data );
-                    provider.SaveActivation( package.Identifier, null, null );
-                }
-            }
-        }
-        protected override void Activate( System.Guid id ) {
-            var provider = CreateProvider( id );
-            foreach ( var package in License.Packages ) {
-                using ( var client = new ActivationClient() ) {
-                    var data = provider.LoadData( package.Identifier );
-                    var value = client.CreateActivationKey( License.Key, data );
-                    if ( value == null )
-                        throw new ApplicationException( "Activation denied." );
-                    provider.SaveActivation( package.Identifier, License.ValidUntil, ActivationKey.Parse( value ) );
-                }
-            }
-        }
-        protected override void Download( string name ) {
-            var uri = new Uri( ActivationClient.DownloadAddress, name );
-            var file = System.IO.Path.Combine( MainViewModel.LocalDirectory, name );
-            using ( var client = new WebClient() ) {
-                client.Headers.Add( "X-LicenseKey", License.Key );
-                client.DownloadFile( uri, file );
-            }
-        }
-        protected override string CreateNoteLink() {
-            return SPAdministrationWebApplication.Local.Sites[""].Url.TrimEnd( '/' ) + "/_admin/Solutions.aspx";
-        }
+    public partial class DeploymentModel : Toolkit.DeploymentModel {
         protected override void BeginRetract( string name ) {
             var farm = SPFarm.Local;
             var file = System.IO.Path.ChangeExtension( name, ".wsp" );
@@ -117,44 +84,6 @@ namespace Renrivan.Licensing.Toolkit.Specific {
                 Thread.Sleep( System.TimeSpan.FromSeconds( 1d ) );
         }
         protected override void EndDeploy( string name ) {
-        }
-        protected override void Manual( string name ) {
-            byte[] data = null;
-            var uri = new Uri( ActivationClient.DownloadAddress, name );
-            using ( var client = new WebClient() ) {
-                client.Headers.Add( "X-LicenseKey", License.Key );
-                data = client.DownloadData( uri );
-            }
-            var web = SPAdministrationWebApplication.Local.Sites[""].OpenWeb();
-            Microsoft.SharePoint.SPFolder folder = null;
-            try {
-                folder = web.Folders["RenrivanManuals"];
-            }
-            catch {
-                web.Lists.Add( "RENRIVAN User Manuals", null, "RenrivanManuals", "00BFEA71-E717-4E80-AA17-D0C71B360101", 101, "100" );
-                folder = web.Folders["RenrivanManuals"];
-            }
-            folder.Files.Add( folder.Url + "/" + name, data, true );
-        }
-        private Renrivan.Licensing.SharePoint.IActivationProvider CreateProvider( System.Guid id ) {
-            Renrivan.Licensing.SharePoint.IActivationProvider provider;
-            switch ( License.Scope ) {
-                case Renrivan.Licensing.SharePoint.ActivationScope.All:
-                    provider = new Renrivan.SharePoint.Licensing.EntireFarmActivationProvider( SPFarm.Local );
-                    break;
-                case Renrivan.Licensing.SharePoint.ActivationScope.Server:
-                    provider = new Renrivan.SharePoint.Licensing.SingleServerActivationProvider( SPFarm.Local, SPFarm.Local.Servers[id] );
-                    break;
-                case Renrivan.Licensing.SharePoint.ActivationScope.WebApplication:
-                    provider = new Renrivan.SharePoint.Licensing.WebApplicationActivationProvider( SPFarm.Local.GetObject( id ) as SPWebApplication );
-                    break;
-                case Renrivan.Licensing.SharePoint.ActivationScope.SiteCollection:
-                    provider = new Renrivan.SharePoint.Licensing.SiteCollectionActivationProvider( new Microsoft.SharePoint.SPSite( id ) );
-                    break;
-                default:
-                    throw new System.InvalidOperationException();
-            }
-            return provider;
         }
     }
 }
