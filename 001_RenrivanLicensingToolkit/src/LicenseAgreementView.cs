@@ -80,7 +80,7 @@ namespace Renrivan.Licensing.Toolkit
 			_layout.ColumnStyles.Add (new ColumnStyle (SizeType.Absolute, 484F));
 			_layout.ColumnStyles.Add (new ColumnStyle ());
 			_layout.Controls.Add (_agreedLicense, 0, 1);
-			_layout.Controls.Add (_licenseText, 1, 0);
+			_layout.Controls.Add (_licenseText, 0, 0);
 			_layout.Dock = DockStyle.Fill;
 			_layout.Location = new System.Drawing.Point (0, 0);
 			_layout.Name = "_layout";

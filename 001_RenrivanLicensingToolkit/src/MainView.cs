@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Reflection;
 using System.Windows.Forms;
 using System.ComponentModel;
-using IxlaTra.SharePoint;
 using Divelements.WizardFramework;
 
 namespace Renrivan.Licensing.Toolkit
