@@ -13,8 +13,11 @@ namespace Renrivan.Licensing.Toolkit
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            // BackgroundWork raises a worker's failure on this thread; it is shown, not fatal.
-            Application.ThreadException += Application_ThreadException;
+            // BackgroundWork raises a worker's failure on this thread's context; it is shown, not
+            // fatal. Mono's context would drop an exception of posted work, so posted work runs
+            // through ErrorDisplayingContext.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(new ErrorDisplayingContext());
 
             MainView view = new MainView();
             view.ViewModel.MainModel.ModelFactory = new ModelFactory();
@@ -45,9 +48,37 @@ namespace Renrivan.Licensing.Toolkit
             MessageBox.Show(message, "RENRIVAN Deployment Toolkit", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
-        static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
+        /// <summary>
+        /// The UI thread's context: work posted to it that fails shows its error.
+        /// </summary>
+        sealed class ErrorDisplayingContext : SynchronizationContext
         {
-            DisplayError(e.Exception);
+            readonly SynchronizationContext _context = new WindowsFormsSynchronizationContext();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                _context.Post(value =>
+                {
+                    try
+                    {
+                        d(value);
+                    }
+                    catch (Exception ex)
+                    {
+                        DisplayError(ex);
+                    }
+                }, state);
+            }
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                _context.Send(d, state);
+            }
+
+            public override SynchronizationContext CreateCopy()
+            {
+                return this;
+            }
         }
     }
 }
