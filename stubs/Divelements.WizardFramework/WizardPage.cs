@@ -52,6 +52,24 @@ namespace Divelements.WizardFramework
             set { _allowMovePrevious = value; ChangeWizard(); }
         }
 
+        /// <summary>
+        /// The text an introduction or finish page shows at its top.
+        /// </summary>
+        internal virtual string BodyText
+        {
+            get { return null; }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+
+            if (BodyText != null)
+            {
+                TextRenderer.DrawText(e.Graphics, BodyText, Font, ClientRectangle, ForeColor, TextFormatFlags.WordBreak);
+            }
+        }
+
         internal void RaiseBeforeDisplay()
         {
             EventHandler handler = BeforeDisplay;
@@ -91,23 +109,16 @@ namespace Divelements.WizardFramework
     /// </summary>
     public class IntroductionPage : WizardPage
     {
-        string _introductionText;
-
         public IntroductionPage()
         {
             BackColor = Color.White;
         }
 
-        public string IntroductionText
-        {
-            get { return _introductionText; }
-            set { _introductionText = value; Invalidate(); }
-        }
+        public string IntroductionText { get; set; }
 
-        protected override void OnPaint(PaintEventArgs e)
+        internal override string BodyText
         {
-            base.OnPaint(e);
-            TextRenderer.DrawText(e.Graphics, IntroductionText, Font, ClientRectangle, ForeColor, TextFormatFlags.WordBreak);
+            get { return IntroductionText; }
         }
     }
 
@@ -116,23 +127,16 @@ namespace Divelements.WizardFramework
     /// </summary>
     public class FinishPage : WizardPage
     {
-        string _finishText;
-
         public FinishPage()
         {
             BackColor = Color.White;
         }
 
-        public string FinishText
-        {
-            get { return _finishText; }
-            set { _finishText = value; Invalidate(); }
-        }
+        public string FinishText { get; set; }
 
-        protected override void OnPaint(PaintEventArgs e)
+        internal override string BodyText
         {
-            base.OnPaint(e);
-            TextRenderer.DrawText(e.Graphics, FinishText, Font, ClientRectangle, ForeColor, TextFormatFlags.WordBreak);
+            get { return FinishText; }
         }
     }
 }
