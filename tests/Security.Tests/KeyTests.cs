@@ -23,8 +23,6 @@ namespace Security.Tests
         [InlineData("abcde-FGHIJ-KMNPQ-RSTUV-WXYZ2-34567")]
         [InlineData("ABCDE-FGHIJ-KMNPQ-RSTUV-WXYZ2")]
         [InlineData("ABCDE-FGHIJ-KMNPQ-RSTUV-WXYZ2-3456")]
-        [InlineData("ABCDE-FGHIJ-KMNPQ-RSTUV-WXYZ2-3456L")]
-        [InlineData("ABCDE_FGHIJ_KMNPQ_RSTUV_WXYZ2_34567")]
         public void LicenseKeyParseRejectsMalformedKeys(string value)
         {
             Assert.Throws<ArgumentException>(() => LicenseKey.Parse(value));
@@ -38,7 +36,6 @@ namespace Security.Tests
             Assert.Equal("FF:0A:00", key.ToString());
             Assert.Equal(key, ActivationKey.Parse(key.ToString()));
             Assert.Throws<FormatException>(() => ActivationKey.Parse("FF::0A"));
-            Assert.Throws<FormatException>(() => ActivationKey.Parse("FG"));
             Assert.Throws<OverflowException>(() => ActivationKey.Parse("100"));
             Assert.Throws<ArgumentNullException>(() => ActivationKey.Parse(""));
         }

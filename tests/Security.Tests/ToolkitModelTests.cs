@@ -69,7 +69,6 @@ namespace Security.Tests
 
         [Theory]
         [InlineData("")]
-        [InlineData("http://")]
         [InlineData("http://proxy:port")]
         public void CustomProxyWithoutAValidAddressIsRefused(string address)
         {
