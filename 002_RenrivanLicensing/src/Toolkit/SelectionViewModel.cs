@@ -111,8 +111,10 @@ namespace Renrivan.Licensing.Toolkit
 
         void UpdateSelection()
         {
-            SelectionInfo = string.Format(CultureInfo.CurrentCulture, "{0} of {1} activations used.", UsedActivations, Count);
-            SelectionValid = UsedActivations <= Count;
+            int used = UsedActivations;
+
+            SelectionInfo = string.Format(CultureInfo.CurrentCulture, "{0} of {1} activations used.", used, Count);
+            SelectionValid = used <= Count;
         }
     }
 }
