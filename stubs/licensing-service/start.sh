@@ -8,7 +8,7 @@ port=${1:-8443}
 dir=${LICENSING_SERVICE_DIR:-/tmp/renrivan-licensing-service}
 mkdir -p "$dir"
 if [ ! -f "$dir/cert.pem" ]; then
-  openssl req -x509 -newkey rsa:2048 -nodes -days 30 -subj "/CN=localhost" \
+  openssl req -x509 -newkey rsa:2048 -nodes -days 30 -subj "/CN=localhost/OU=$(date +%s%N)" \
     -addext "subjectAltName=DNS:localhost" -keyout "$dir/key.pem" -out "$dir/cert.pem" 2>/dev/null
   cert-sync --quiet --user "$dir/cert.pem" >/dev/null
 fi
