@@ -177,6 +177,9 @@ namespace Security.Tests
                 Assert.DoesNotContain(Farm.Solutions, s => s.Name == name + ".wsp");
                 Assert.False(solution.Deployed);
                 Assert.Empty(solution.LanguagePacks);
+
+                steps.Deploy(name + ".zip");
+                Assert.True(Farm.Solutions.Single(s => s.Name == name + ".wsp").Deployed);
             }
             finally
             {

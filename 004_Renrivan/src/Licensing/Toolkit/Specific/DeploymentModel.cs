@@ -48,7 +48,7 @@ namespace Renrivan.Licensing.Toolkit.Specific {
             var dir = System.IO.Path.Combine( MainViewModel.LocalDirectory, System.IO.Path.GetFileNameWithoutExtension( name ) );
 
             using ( var archive = new Ionic.Zip.ZipFile( path ) ) {
-                archive.ExtractAll( dir );
+                archive.ExtractAll( dir, Ionic.Zip.ExtractExistingFileAction.OverwriteSilently );
             }
 
             var farm = SPFarm.Local;
