@@ -47,7 +47,9 @@ namespace Security.Tests
 
                 next.PerformClick();
                 Application.DoEvents();
-                Assert.Contains("1.1. \tDie Bestimmungen", Find<RichTextBox>(Find<LicenseAgreementView>(view, "_licenseAgreementView"), "_licenseText").Text);
+                RichTextBox terms = Find<RichTextBox>(Find<LicenseAgreementView>(view, "_licenseAgreementView"), "_licenseText");
+                Assert.Contains("1.1. \tDie Bestimmungen", terms.Text);
+                Assert.True(terms.Parent.ClientRectangle.Contains(terms.Bounds));
                 Assert.False(next.Enabled);
                 Find<CheckBox>(Find<LicenseAgreementView>(view, "_licenseAgreementView"), "_agreedLicense").Checked = true;
                 Assert.True(next.Enabled);
