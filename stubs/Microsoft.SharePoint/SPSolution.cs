@@ -140,9 +140,6 @@ namespace Microsoft.SharePoint.Administration
         }
     }
 
-    /// <summary>
-    /// Enumerates a snapshot, so language packs can be removed while the collection is walked.
-    /// </summary>
     public sealed class SPSolutionLanguagePackCollection : IEnumerable<SPSolutionLanguagePack>
     {
         readonly List<SPSolutionLanguagePack> _packs = new List<SPSolutionLanguagePack>();
@@ -163,7 +160,7 @@ namespace Microsoft.SharePoint.Administration
 
         public IEnumerator<SPSolutionLanguagePack> GetEnumerator()
         {
-            return new List<SPSolutionLanguagePack>(_packs).GetEnumerator();
+            return _packs.GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()

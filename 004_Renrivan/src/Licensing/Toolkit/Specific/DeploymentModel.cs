@@ -24,7 +24,7 @@ namespace Renrivan.Licensing.Toolkit.Specific {
                         else pack.Retract( DateTime.Now - System.TimeSpan.FromDays( 1d ) );
                     }
                 }
-                foreach ( SPSolutionLanguagePack pack in solution.LanguagePacks ) {
+                foreach ( SPSolutionLanguagePack pack in new List<SPSolutionLanguagePack>( solution.LanguagePacks ) ) {
                     if ( pack.LocaleId == 0 )
                         continue;
                     while ( pack.Deployed || pack.JobExists )
