@@ -27,8 +27,11 @@ namespace Renrivan.Licensing.Toolkit.Specific {
                 foreach ( SPSolutionLanguagePack pack in new List<SPSolutionLanguagePack>( solution.LanguagePacks ) ) {
                     if ( pack.LocaleId == 0 )
                         continue;
-                    while ( pack.Deployed || pack.JobExists )
+                    while ( pack.Deployed || pack.JobExists ) {
+                        if ( !pack.JobExists )
+                            throw new InvalidOperationException( string.Format( "Retracting {0} failed.", file ) );
                         Thread.Sleep( System.TimeSpan.FromSeconds( 1d ) );
+                    }
                     solution.LanguagePacks.Remove( pack.LocaleId );
                 }
                 if ( solution.Deployed ) {
@@ -36,8 +39,11 @@ namespace Renrivan.Licensing.Toolkit.Specific {
                         solution.Retract( DateTime.Now - System.TimeSpan.FromDays( 1d ), solution.DeployedWebApplications );
                     else solution.Retract( DateTime.Now - System.TimeSpan.FromDays( 1d ) );
                 }
-                while ( solution.Deployed || solution.JobExists )
+                while ( solution.Deployed || solution.JobExists ) {
+                    if ( !solution.JobExists )
+                        throw new InvalidOperationException( string.Format( "Retracting {0} failed.", file ) );
                     Thread.Sleep( System.TimeSpan.FromSeconds( 1d ) );
+                }
                 farm.Solutions.Remove( solution.SolutionId );
             }
         }
@@ -65,8 +71,11 @@ namespace Renrivan.Licensing.Toolkit.Specific {
                 solution.Deploy( DateTime.Now - System.TimeSpan.FromDays( 1d ), true, applications, true );
             }
             else solution.Deploy( DateTime.Now - System.TimeSpan.FromDays( 1d ), true, true );
-            while ( !( solution.Deployed && !solution.JobExists ) )
+            while ( !( solution.Deployed && !solution.JobExists ) ) {
+                if ( !solution.JobExists )
+                    throw new InvalidOperationException( string.Format( "Deploying {0} failed.", file ) );
                 Thread.Sleep( System.TimeSpan.FromSeconds( 1d ) );
+            }
             var pack1 = solution.LanguagePacks.Add( solution2, 1033u );
             var pack2 = solution.LanguagePacks.Add( solution3, 1031u );
             if ( pack1.ContainsWebApplicationResource ) {
@@ -80,8 +89,11 @@ namespace Renrivan.Licensing.Toolkit.Specific {
                 pack1.Deploy( DateTime.Now - System.TimeSpan.FromDays( 1d ), true, true );
                 pack2.Deploy( DateTime.Now - System.TimeSpan.FromDays( 1d ), true, true );
             }
-            while ( !( pack1.Deployed && !pack1.JobExists && pack2.Deployed && !pack2.JobExists ) )
+            while ( !( pack1.Deployed && !pack1.JobExists && pack2.Deployed && !pack2.JobExists ) ) {
+                if ( !pack1.Deployed && !pack1.JobExists || !pack2.Deployed && !pack2.JobExists )
+                    throw new InvalidOperationException( string.Format( "Deploying {0} failed.", file ) );
                 Thread.Sleep( System.TimeSpan.FromSeconds( 1d ) );
+            }
         }
         protected override void EndDeploy( string name ) {
         }
