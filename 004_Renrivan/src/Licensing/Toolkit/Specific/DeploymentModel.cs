@@ -99,30 +99,3 @@ namespace Renrivan.Licensing.Toolkit.Specific {
         }
     }
 }
-
-namespace Ionic.Zip
-{
-	[global::System.Serializable]
-	[global::System.Runtime.InteropServices.Guid("ebc25cf6-9120-4283-b972-0e5520d00006")]
-	public class ZipException : global::System.Exception
-	{
-		public ZipException()
-		{
-		}
-
-		public ZipException(global::System.String message)
-		: base(message)
-		{
-		}
-
-		public ZipException(global::System.String message, global::System.Exception innerException)
-		: base(message, innerException)
-		{
-		}
-
-		protected ZipException(global::System.Runtime.Serialization.SerializationInfo info, global::System.Runtime.Serialization.StreamingContext context)
-		: base(info, context)
-		{
-		}
-	}
-}
