@@ -154,8 +154,7 @@ namespace Renrivan.Licensing.Toolkit
         private string ParseText(string text)
         {
             string parsedString = text;
-            // Despite the name, the limit counts characters.
-            int maxWordsPerLine = 70;
+            int maxCharactersPerLine = 70;
 
             string startIndicator = "<block>";
             string endIndicator = "</block>";
@@ -176,14 +175,14 @@ namespace Renrivan.Licensing.Toolkit
                 // nothing is inserted.
                 while (blockString.Length != 0)
                 {
-                    // take at most maxWordsPerLine characters for the next line
-                    string lineToInsert = blockString.Substring(0, Math.Min(maxWordsPerLine, blockString.Length));
+                    // take at most maxCharactersPerLine characters for the next line
+                    string lineToInsert = blockString.Substring(0, Math.Min(maxCharactersPerLine, blockString.Length));
                     // Only spaces count as break points. Tabs or line breaks inside a block are
                     // treated as ordinary characters.
                     int lastIndexOfWhitespaceInTheLine = lineToInsert.LastIndexOf(" ");
 
                     // exclude words in a line to be inserted if text is to long for one line
-                    if (lastIndexOfWhitespaceInTheLine != -1 && lineToInsert.Length == maxWordsPerLine)
+                    if (lastIndexOfWhitespaceInTheLine != -1 && lineToInsert.Length == maxCharactersPerLine)
                     { 
                          // Shortening happens only for a full 70-character piece; the final,
                          // shorter piece is taken whole. A full piece is cut before its last space
