@@ -36,9 +36,9 @@ namespace Renrivan.Licensing.Toolkit.Specific
                     break;
             }
 
-            int total = License.Activations.Select(a => a).Count();
-            int tops = ViewModel.Items.Where(i => i.Activated).Count();
-            ViewModel.ForeignActivations = total - tops;
+            int total = License.Activations.Count();
+            int listed = ViewModel.Items.Where(i => i.Activated).Count();
+            ViewModel.ForeignActivations = total - listed;
             ViewModel.NotifyLoaded();
         }
 
