@@ -57,7 +57,7 @@ namespace Renrivan.SharePoint.Licensing
             data.FarmId = _app.Farm.Id;
             data.WebApplicationId = _app.Id;
             data.Scope = ActivationScope.WebApplication;
-            data.ValidUntil = GetValidUntilValue((_app.Properties[ActivationProviderBase.GetValidUntilKey(identifier)] as object));
+            data.ValidUntil = GetValidUntilValue(_app.Properties[ActivationProviderBase.GetValidUntilKey(identifier)]);
 
             return data;
         }
