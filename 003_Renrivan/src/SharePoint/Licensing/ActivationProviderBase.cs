@@ -26,14 +26,14 @@ namespace Renrivan.SharePoint.Licensing
             SecurityIdentifier id = farm.DefaultServiceAccount.SecurityIdentifier;
             Byte[] bytes = new Byte[id.BinaryLength];
             id.GetBinaryForm(bytes, 0);
-            StringBuilder SB = new StringBuilder();
+            StringBuilder builder = new StringBuilder();
 
             for (int i = 0; i < bytes.Length; i++)
             {
-                SB.Append(bytes[i].ToString("X2", CultureInfo.InvariantCulture));
+                builder.Append(bytes[i].ToString("X2", CultureInfo.InvariantCulture));
             }
 
-            return SB.ToString();
+            return builder.ToString();
         }
 
         protected static string FormatValidUntilValue(DateTime? value)
