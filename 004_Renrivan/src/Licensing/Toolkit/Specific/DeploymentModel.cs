@@ -60,10 +60,10 @@ namespace Renrivan.Licensing.Toolkit.Specific {
             var farm = SPFarm.Local;
             var file = System.IO.Path.ChangeExtension( name, ".wsp" );
             var package = System.IO.Path.Combine( dir, "Package" );
-            var solution1 = System.IO.Path.Combine( package, file );
-            var solution2 = System.IO.Path.Combine( System.IO.Path.Combine( package, "en" ), file );
-            var solution3 = System.IO.Path.Combine( System.IO.Path.Combine( package, "de" ), file );
-            var solution = farm.Solutions.Add( solution1 );
+            var solutionPath = System.IO.Path.Combine( package, file );
+            var englishPackPath = System.IO.Path.Combine( System.IO.Path.Combine( package, "en" ), file );
+            var germanPackPath = System.IO.Path.Combine( System.IO.Path.Combine( package, "de" ), file );
+            var solution = farm.Solutions.Add( solutionPath );
             if ( solution.ContainsWebApplicationResource ) {
                 var applications = new Collection<SPWebApplication>();
                 foreach ( SPWebApplication app in SPWebService.ContentService.WebApplications )
@@ -76,21 +76,21 @@ namespace Renrivan.Licensing.Toolkit.Specific {
                     throw new InvalidOperationException( string.Format( "Deploying {0} failed.", file ) );
                 Thread.Sleep( System.TimeSpan.FromSeconds( 1d ) );
             }
-            var pack1 = solution.LanguagePacks.Add( solution2, 1033u );
-            var pack2 = solution.LanguagePacks.Add( solution3, 1031u );
-            if ( pack1.ContainsWebApplicationResource ) {
+            var englishPack = solution.LanguagePacks.Add( englishPackPath, 1033u );
+            var germanPack = solution.LanguagePacks.Add( germanPackPath, 1031u );
+            if ( englishPack.ContainsWebApplicationResource ) {
                 var applications = new Collection<SPWebApplication>();
                 foreach ( SPWebApplication app in SPWebService.ContentService.WebApplications )
                     applications.Add( app );
-                pack1.Deploy( DateTime.Now - System.TimeSpan.FromDays( 1d ), true, applications, true );
-                pack2.Deploy( DateTime.Now - System.TimeSpan.FromDays( 1d ), true, applications, true );
+                englishPack.Deploy( DateTime.Now - System.TimeSpan.FromDays( 1d ), true, applications, true );
+                germanPack.Deploy( DateTime.Now - System.TimeSpan.FromDays( 1d ), true, applications, true );
             }
             else {
-                pack1.Deploy( DateTime.Now - System.TimeSpan.FromDays( 1d ), true, true );
-                pack2.Deploy( DateTime.Now - System.TimeSpan.FromDays( 1d ), true, true );
+                englishPack.Deploy( DateTime.Now - System.TimeSpan.FromDays( 1d ), true, true );
+                germanPack.Deploy( DateTime.Now - System.TimeSpan.FromDays( 1d ), true, true );
             }
-            while ( !( pack1.Deployed && !pack1.JobExists && pack2.Deployed && !pack2.JobExists ) ) {
-                if ( !pack1.Deployed && !pack1.JobExists || !pack2.Deployed && !pack2.JobExists )
+            while ( !( englishPack.Deployed && !englishPack.JobExists && germanPack.Deployed && !germanPack.JobExists ) ) {
+                if ( !englishPack.Deployed && !englishPack.JobExists || !germanPack.Deployed && !germanPack.JobExists )
                     throw new InvalidOperationException( string.Format( "Deploying {0} failed.", file ) );
                 Thread.Sleep( System.TimeSpan.FromSeconds( 1d ) );
             }
