@@ -15,9 +15,9 @@ namespace Renrivan.Licensing.Toolkit.Specific
         {
             SetCheckState1(CheckState.Check("Checking whether SharePoint Foundation 2010 API is available..."));
 
-            string assembly = "Microsoft.SharePoint.SPContext, Microsoft.SharePoint, Version=14.0.0.0, Culture=neutral, PublicKeyToken=71e9bce111e9429c";
-            Type type = Type.GetType(assembly);
-            if (type != null && type.AssemblyQualifiedName != assembly)
+            string typeName = "Microsoft.SharePoint.SPContext, Microsoft.SharePoint, Version=14.0.0.0, Culture=neutral, PublicKeyToken=71e9bce111e9429c";
+            Type type = Type.GetType(typeName);
+            if (type != null && type.AssemblyQualifiedName != typeName)
             {
                 type = null;
             }
@@ -38,9 +38,9 @@ namespace Renrivan.Licensing.Toolkit.Specific
         {
             SetCheckState2(CheckState.Check("Checking whether SharePoint Server 2010 API is available..."));
 
-            string assembly = "Microsoft.Office.Server.ServerContext, Microsoft.Office.Server, Version=14.0.0.0, Culture=neutral, PublicKeyToken=71e9bce111e9429c";
-            Type type = Type.GetType(assembly);
-            if (type != null && type.AssemblyQualifiedName != assembly)
+            string typeName = "Microsoft.Office.Server.ServerContext, Microsoft.Office.Server, Version=14.0.0.0, Culture=neutral, PublicKeyToken=71e9bce111e9429c";
+            Type type = Type.GetType(typeName);
+            if (type != null && type.AssemblyQualifiedName != typeName)
             {
                 type = null;
             }
